@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class DuckVisuals : MonoBehaviour {
+	
+	public DuckVisuals()
+	{
+		
+	}
+	
+	// Use this for initialization
+	void Start () 
+	{
+		animation["duck_idle"].speed = 1f;
+		animation["duck_idle"].wrapMode = WrapMode.Loop;
+		animation["duck_idle"].layer = 0;
+		
+		// Attack sits on a higher layer than idle, so it overrides idle while playing and clamps
+		// on its last frame.
+		animation["duck_attack"].speed = 1.5f;
+		animation["duck_attack"].wrapMode = WrapMode.ClampForever;
+		animation["duck_attack"].layer = 1;
+		
+		animation.Play("duck_idle");
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		
+	}
+	
+	void Attack()
+	{	
+		animation.CrossFade("duck_attack", 0.2f);
+	}
+}
