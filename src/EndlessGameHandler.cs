@@ -15,7 +15,7 @@ public class EndlessGameHandler : MonoBehaviour {
 	Sanasto peliSanasto = new Sanasto();
 
 	/* Määrittelee muistiin tullessa boolean arvonsa */
-	bool gameOn = false;
+	protected bool gameOn = false;
 	bool showLogo = false;
 	bool gameOff = false;
 	bool boxiValittu = false;
@@ -31,17 +31,18 @@ public class EndlessGameHandler : MonoBehaviour {
 
 	/* Määrittelee vaikeusarvot */
 	public Difficulty vaikeustaso;
+	protected int pelimuoto = 0;	//Tuloksiin menevä pelimuoto, 0 = endless
 	float nayttopisteet = 0;
 	float laskuri = 0;
 	float timePassed;
-	int timeLeft;
+	protected int timeLeft;
 	int vKorkeus;
 	public int pisteet = 0;			//Kokonaispisteet
 	int yhteispisteet = 0;			//Montako pistettä sanan kirjoittaminen on yhteensä
 	int luku;
 	int combo;						//Pisteiden kerroin
-	int comboMeter;					//Tavallaan combo mutta ei kerro pisteitä
-	int maxCombo = 0;
+	protected int comboMeter;		//Tavallaan combo mutta ei kerro pisteitä
+	protected int maxCombo = 0;
 	int pistelasku;
 	public float startTime;
 	public float vMax;				//Voltmittarin maksimi
@@ -54,7 +55,7 @@ public class EndlessGameHandler : MonoBehaviour {
 	public GameObject floatPrefab;
 	SoundHandler incidental; 		//SoundHandler skripti
 	
-	GUIStyle timeStyle;				//Kellon GUIStylen määritys
+	protected GUIStyle timeStyle;	//Kellon GUIStylen määritys
 	GUIStyle scoreStyle;			//Pisteiden GUIStylen määritys
 	GUIStyle entryStyle;			//Tekstikentän GUIStylen määritys
 	
@@ -91,7 +92,7 @@ public class EndlessGameHandler : MonoBehaviour {
 	GameObject[] guageboxit;
 	GameObject guagebox;
 
-	void Start(){
+	protected virtual void Start(){
 		incidental = GameObject.Find("SoundHandler").GetComponent("SoundHandler") as SoundHandler;
 		guagemolina.volume = 0.0f;
 		guagemolina.ignoreListenerVolume = true;
@@ -119,7 +120,7 @@ public class EndlessGameHandler : MonoBehaviour {
 		Screen.showCursor = false; //Hiiri pois päältä
 	}
 
-	void OnGUI(){
+	protected virtual void OnGUI(){
 		if(gameOn){
 			// The cursor is hidden and there is nothing else to click, so focus is forced back to
 			// the field every frame to keep keystrokes going into it.
@@ -206,7 +207,7 @@ public class EndlessGameHandler : MonoBehaviour {
 		return -1;
 	}
 
-	void Update (){
+	protected virtual void Update (){
 		// Integer division gives 25 correct keys per step: a meter of 0–24 gives x1, 25–49 gives
 		// x2, 50–74 gives x3, and 75 or more stays at x4.
 		combo = Mathf.Min((comboMeter/25)+1, 4);
@@ -220,7 +221,7 @@ public class EndlessGameHandler : MonoBehaviour {
 
 		/* Alla olevat ovat testikeyejä sekä pelin, että niiden ohjelmoinnin puolella */
 		if(Input.GetKeyDown(KeyCode.F2)){
-			Application.LoadLevel("endlessDemo");
+			Application.LoadLevel(Application.loadedLevelName);
 		}
 		
 		if(Input.GetKeyDown(KeyCode.Escape)){
@@ -468,6 +469,13 @@ public class EndlessGameHandler : MonoBehaviour {
 		laskuri = 0;
 		isGameOver = true;
 		gameOn = false;
+		TyhjennaBoxit();
+		guagemolina.volume = 0.07f;
+		(GameObject.Find("GameStarter").GetComponent("GameStarter") as GameStarter).DoGameOver(pisteet, timePassed, maxCombo, pelimuoto);
+	}
+	
+	/* Sammuttaa boksit ja tyhjentää kirjoitustilan */
+	protected void TyhjennaBoxit(){
 		if (aktiiviset.Count > 0){
 			foreach(KeyValuePair<string,GameObject> ita in aktiiviset){
 				ita.Value.SendMessage("Sammuta", null, SendMessageOptions.RequireReceiver);
@@ -478,8 +486,10 @@ public class EndlessGameHandler : MonoBehaviour {
 		if (aikaLista.Count > 0){
 			aikaLista.Clear();
 		}
-		guagemolina.volume = 0.07f;
-		(GameObject.Find("GameStarter").GetComponent("GameStarter") as GameStarter).DoGameOver(pisteet, timePassed, maxCombo, 0);
+		kohdesana = string.Empty;
+		kirjoitettava = string.Empty;
+		edellinenKirjoitettava = string.Empty;
+		prosessoituKirjoitettava = string.Empty;
 	}
 
 }
