@@ -46,7 +46,7 @@ public class EndlessGameHandler : MonoBehaviour {
 	int pistelasku;
 	public float startTime;
 	public float vMax;				//Voltmittarin maksimi
-	float vKayra;					//Voltmittarin arvo
+	protected float vKayra;			//Voltmittarin arvo
 	public float vKerroin;			//Normi guagelaskun kerroin
 	float vaikeusFloat;				//Kuinka paljon pelin vaikeutta on nostettu
 	
@@ -424,7 +424,7 @@ public class EndlessGameHandler : MonoBehaviour {
 	}
 
 	/* Asettaa vaikeuspiirteet tasolle */
-	void SetDifficulty(Difficulty muutosVaikeus){
+	protected void SetDifficulty(Difficulty muutosVaikeus){
 		vaikeustaso = muutosVaikeus;
 		switch (muutosVaikeus){
 		case Difficulty.Easy : {			

@@ -49,6 +49,10 @@ public class NormalGameHandler : EndlessGameHandler {
 				TyhjennaBoxit();
 				gameOn = false;
 				kierrosAika = 0;
+				// Each round starts with the meter down and without the rises of the words it cleared.
+				vKayra = 0;
+				AdjustV(vKayra);
+				SetDifficulty(vaikeustaso);
 				if(kierros < 3){
 					// The base Update starts the next round when the new countdown is done.
 					kierros++;

@@ -21,9 +21,13 @@ public abstract class Play : IDisposable {
 		Host.Output = output.Add;
 	}
 
+	/// <summary>
+	/// The engine prints what a script throws and goes on, as Unity does; a test fails on it.
+	/// </summary>
 	public void Dispose() {
 		Host.Output = Console.WriteLine;
 		File.Delete(prefs);
+		Assert.DoesNotContain(output, line => line.StartsWith("Exception") || line.StartsWith("Error"));
 	}
 
 	/// <summary>
