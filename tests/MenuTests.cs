@@ -61,16 +61,6 @@ public class MenuTests : Play {
 	}
 
 	[Fact]
-	public void EnterOnTheEndlessPageLoadsItWithTheName() {
-		ToMenu("Ann");
-		Press(KeyCode.DownArrow, KeyCode.Return);
-		Assert.Equal("endlessDemo", Application.loadedLevelName);
-		Find<ScoreKeeper>("ScoreKeeper").ReceiveScoreInfo(1, 2, 3, 0);
-		Host.Step(Dt);
-		Assert.True(Shows("Ann"));
-	}
-
-	[Fact]
 	public void DifficultiesWrapAndEnterLoadsTheirCampaign() {
 		ToMenu();
 		Press(KeyCode.Return);

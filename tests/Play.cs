@@ -65,6 +65,21 @@ public abstract class Play : IDisposable {
 		return Host.Drawn.Contains(text);
 	}
 
+	/// <summary>
+	/// How many output lines are exactly this, e.g. "sound: wrongKey".
+	/// </summary>
+	protected int Count(string line) {
+		return output.Count(l => l == line);
+	}
+
+	/// <summary>
+	/// The word of a gauge box with nothing of it typed yet ("word\n" drawn), or null.
+	/// </summary>
+	protected static string NewWord() {
+		string box = Host.Drawn.FirstOrDefault(d => d.EndsWith("\n"));
+		return box == null ? null : box.TrimEnd('\n');
+	}
+
 	protected static T Find<T>(string name) where T : Component {
 		return GameObject.Find(name).GetComponent<T>();
 	}
