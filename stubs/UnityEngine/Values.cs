@@ -86,7 +86,6 @@ namespace UnityEngine {
 		static readonly System.Random random = new System.Random();
 
 		public static int Range(int min, int max) { return random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
 	public static class Time {
