@@ -62,12 +62,9 @@ public class BossFightHandler: MonoBehaviour
 
 	void Start()
 	{
-		peliSanasto.bossIdentify(bossIDNumber);
-		
 		soundManager = GameObject.Find("SoundHandler").GetComponent("SoundHandler") as SoundHandler;
 		
-		// The scene name overrides the inspector value, but only after bossIdentify has already
-		// used the inspector value.
+		// The scene name overrides the inspector value before bossIdentify picks the words.
 		if(Application.loadedLevelName == "easyCampaign"){
 			bossIDNumber = 0;
 		}
@@ -79,6 +76,7 @@ public class BossFightHandler: MonoBehaviour
 		{ 
 			bossIDNumber = 2; 
 		}
+		peliSanasto.bossIdentify(bossIDNumber);
 		
 	
 		originalHitPoints = playerHitPoints;
@@ -140,6 +138,7 @@ public class BossFightHandler: MonoBehaviour
 				Tarkista(kirjoitettava);
 				kirjoitettava = string.Empty;
 				edellinenKirjoitettava = string.Empty;
+				prosessoituKirjoitettava = string.Empty;
 			}
 		}
 		
@@ -229,13 +228,17 @@ public class BossFightHandler: MonoBehaviour
 		
 			if(sana == kohdesana.Substring(0,sana.Length))
 			{
-				comboMeter++;
+				// Only a new letter counts; a deletion or a text checked again adds nothing.
+				if(sana.Length > edellinenKirjoitettava.Length)
+				{
+					comboMeter++;
+					soundManager.playRightKey();
+				}
 				if(comboMeter > maxCombo)
 				{
 					maxCombo = comboMeter;
 				}
 				
-				soundManager.playRightKey();
 				prosessoituKirjoitettava = sana;
 				edellinenKirjoitettava = sana;
 				kirjoitettava = sana;

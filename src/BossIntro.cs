@@ -165,8 +165,7 @@ public class BossIntro : MonoBehaviour {
 			
 			else if (bossMovingBack)
 			{
-				// Uses movementSpeed, not leavingSpeed.
-				transform.position = Vector3.Lerp(gameObject.transform.position, bossDestination, movementSpeed * Time.deltaTime);
+				transform.position = Vector3.Lerp(gameObject.transform.position, bossDestination, leavingSpeed * Time.deltaTime);
 				if(Vector3.Distance(transform.position, startPoint.transform.position) < 1)
 				{
 					bossMovingBack = false;

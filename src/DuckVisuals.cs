@@ -14,10 +14,10 @@ public class DuckVisuals : MonoBehaviour {
 		animation["duck_idle"].wrapMode = WrapMode.Loop;
 		animation["duck_idle"].layer = 0;
 		
-		// Attack sits on a higher layer than idle, so it overrides idle while playing and clamps
-		// on its last frame.
+		// Attack sits on a higher layer than idle, so it overrides idle while playing; it stops
+		// and rewinds at its end, so idle shows again and the next attack plays from the start.
 		animation["duck_attack"].speed = 1.5f;
-		animation["duck_attack"].wrapMode = WrapMode.ClampForever;
+		animation["duck_attack"].wrapMode = WrapMode.Once;
 		animation["duck_attack"].layer = 1;
 		
 		animation.Play("duck_idle");

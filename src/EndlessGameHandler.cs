@@ -217,7 +217,9 @@ public class EndlessGameHandler : MonoBehaviour {
 		}
 
 		// The hum is audible from 35 upward; at 60 the volume is 0.25.
-		guagemolina.volume = (vKayra - 35)/100;		//Voltmittarin äänenvoimakkuus on 0, jos arvo ei ole yli 35
+		if(isGameOver == false){
+			guagemolina.volume = (vKayra - 35)/100;		//Voltmittarin äänenvoimakkuus on 0, jos arvo ei ole yli 35
+		}
 
 		/* Alla olevat ovat testikeyejä sekä pelin, että niiden ohjelmoinnin puolella */
 		if(Input.GetKeyDown(KeyCode.F2)){
@@ -233,6 +235,7 @@ public class EndlessGameHandler : MonoBehaviour {
 				Tarkista(kirjoitettava);
 				kirjoitettava = string.Empty;
 				edellinenKirjoitettava = string.Empty;
+				prosessoituKirjoitettava = string.Empty;
 			}
 		}
 
@@ -377,8 +380,11 @@ public class EndlessGameHandler : MonoBehaviour {
 			kohdesana = string.Empty;
 		} else if(sana.Length <= kohdesana.Length){
 			if(sana == kohdesana.Substring(0, sana.Length)){
-				comboMeter++;
-				incidental.playRightKey();
+				// Only a new letter counts, so a backspace keeps its cost and a text checked again adds nothing.
+				if(sana.Length > edellinenKirjoitettava.Length){
+					comboMeter++;
+					incidental.playRightKey();
+				}
 				if(comboMeter > maxCombo){
 					maxCombo = comboMeter;
 				}

@@ -54,6 +54,7 @@ public class GameStarter : MonoBehaviour {
 	public void DoGameOver(int rscore, float rtime, int rmaxCombo, int rgamemode){
 		(bigScreen.GetComponent("ScreenPlayer") as ScreenPlayer).Stop();//ScreenPlayer skripti pysäytetään metodilla Stop
 		bgMusic.Stop();
+		audio.Stop();	//SetBG:n valitsema kappale soi tämän objektin lähteestä
 		
 		Debug.Log("Doing Game Over");
 		audio.PlayOneShot(gameOverSound);

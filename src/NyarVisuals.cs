@@ -14,7 +14,7 @@ public class NyarVisuals : MonoBehaviour {
 		meshAnim["nyar_idle"].layer = 1;
 		
 		meshAnim["nyar_attack"].speed = 1f;
-		meshAnim["nyar_attack"].wrapMode = WrapMode.ClampForever;
+		meshAnim["nyar_attack"].wrapMode = WrapMode.Once;
 		meshAnim["nyar_attack"].layer = 2;
 		
 		// Rise and die share layer 3, above attack and idle, so either one overrides everything

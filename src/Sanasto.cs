@@ -23,6 +23,10 @@ public class Sanasto{
 	/// </summary>
 	private List<string> boss_attacks = new List<string> ();
 	private List<string> boss_vulns = new List<string> ();
+	/// <summary>
+	/// One generator for every pick: generators made a moment apart can share a seed and repeat.
+	/// </summary>
+	private static System.Random rand = new System.Random ();
 
 	/// <summary>
 	/// Attack words for boss id 0, 29 entries. "quage" and "kuage" each appear twice, so
@@ -1299,8 +1303,7 @@ public class Sanasto{
         words_medium = new List<string>();
         words_hard = new List<string>();
 
-        // reset() only appends, so the lists must be empty at this point for each word to appear
-        // once. The exception is a word the source arrays themselves list twice.
+        // Each word appears once, except a word the source arrays themselves list twice.
         reset();
 	}
 
@@ -1316,12 +1319,14 @@ public class Sanasto{
 		ReadAttacks (attacks);
 	}
 	/// <summary>
-	/// Appends every source word to the three pools without clearing them first. On a fresh, empty
-	/// set of lists this gives each pool its full word set. If it is called while words remain,
-	/// each remaining word gets a second copy and can be drawn twice. On an instance from the file
-	/// constructor the lists are null, so this throws NullReferenceException.
+	/// Empties the three pools and fills them with every source word, so each pool holds its full
+	/// word set once. On an instance from the file constructor the lists are null, so this throws
+	/// NullReferenceException.
 	/// </summary>
 	public void reset(){
+		words_easy.Clear();
+		words_medium.Clear();
+		words_hard.Clear();
 		// The _org arrays are copied, never modified: getWord removes only from the lists. That
 		// keeps the arrays intact as the source for every refill.
 		for (int i = 0; i<words_easy_org.Length; i++) {
@@ -1343,11 +1348,12 @@ public class Sanasto{
 	public void ReadAttacks(string attacks){
 		string s;
 		// A relative path is resolved against the process's current working directory.
-		StreamReader r = new StreamReader (attacks);
-		// ReadLine strips the line terminator and returns null only at end of stream. A last line
-		// without a trailing newline is still added.
-		while ((s = r.ReadLine ()) != null) {
-			boss_attacks.Add(s);
+		using (StreamReader r = new StreamReader (attacks)) {
+			// ReadLine strips the line terminator and returns null only at end of stream. A last line
+			// without a trailing newline is still added.
+			while ((s = r.ReadLine ()) != null) {
+				boss_attacks.Add(s);
+			}
 		}
 	}
 	/// <summary>
@@ -1357,7 +1363,6 @@ public class Sanasto{
 	/// words, or of a file instance whose file had no lines.
 	/// </summary>
 	public string getAttackWord(){
-		System.Random rand = new System.Random ();
 		int word;
 		string ret = string.Empty;
 		
@@ -1373,7 +1378,6 @@ public class Sanasto{
 	/// 0 to 2, throws DivideByZeroException on the zero count.
 	/// </summary>
 	public string getBossVuln(){
-		System.Random rand = new System.Random ();
 		int word;
 		string ret = string.Empty;
 		
@@ -1425,7 +1429,6 @@ public class Sanasto{
 	/// Each pool entry is therefore handed out once until reset() refills the pools.
 	/// </summary>
 	public string getWord(Difficulty d){
-		System.Random rand = new System.Random ();
 		// This empty list is kept only when d matches none of the three cases. Its zero count then
 		// makes the modulo below throw DivideByZeroException.
 		List<string> words = new List<string> ();

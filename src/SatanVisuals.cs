@@ -18,7 +18,7 @@ public class SatanVisuals : MonoBehaviour {
 
 		
 		meshAnimation["throw"].speed = 2.6f;
-		meshAnimation["throw"].wrapMode = WrapMode.ClampForever;
+		meshAnimation["throw"].wrapMode = WrapMode.Once;
 		meshAnimation["throw"].layer = 2;
 		
 		meshAnimation["rise"].speed = 0.5f;

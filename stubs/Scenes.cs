@@ -273,7 +273,6 @@ public static class Scenes {
 		fight.vulnerablevali = 6;
 		fight.playerHitPoints = 5;
 		fight.bossHitPoints = 3;
-		fight.bossIDNumber = id;
 		fight.peliKamera = GameObject.Find("Main Camera").GetComponent<Camera>();
 		return boss;
 	}

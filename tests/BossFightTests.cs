@@ -23,6 +23,16 @@ public class BossFightTests : Play {
 		return (string)sana.GetValue(projectile.GetComponent<Ammus>());
 	}
 
+	/// <summary>
+	/// Each attack plays the clip, which then ends, so the boss's idle shows again between attacks.
+	/// </summary>
+	void AttacksPlayTheirClip(Animation anim, string clip) {
+		for (int attack = 0; attack < 2; attack++) {
+			RunUntil(() => anim.IsPlaying(clip), 5);
+			RunUntil(() => !anim.IsPlaying(clip), 1);
+		}
+	}
+
 	[Fact]
 	public void TypedWordsStopProjectilesAndKillTheBossForTheBonus() {
 		ToFight("normalCampaign");
@@ -30,10 +40,16 @@ public class BossFightTests : Play {
 		string word = Word(GameObject.Find("projectile(Clone)"));
 		Host.Step(Dt);
 		Assert.True(Shows(word));
+		Type(word.Substring(0, 1));
+		Press(KeyCode.Return);
+		Host.Step(Dt);
+		Assert.True(Shows("COMBO:1"));
+		Assert.True(Shows("_"));
 		Type(word);
 		Host.Step(Dt);
 		Assert.False(Shows(word));
 		Assert.Equal(5, fight.playerHitPoints);
+		AttacksPlayTheirClip(Find<Animation>("satan_mesh"), "throw");
 
 		RunUntil(() => fight.playerHitPoints < 5, 10);
 		Assert.Equal(4, fight.playerHitPoints);
@@ -54,6 +70,7 @@ public class BossFightTests : Play {
 	[Fact]
 	public void FiveArrivalsLoseWithTheScoreFromBeforeTheBoss() {
 		ToFight("hardCampaign");
+		RunUntil(() => Shows("nyarlathotep"), 7);
 		RunUntil(() => Shows("Mode: 3"), 40);
 		Assert.Equal(0, fight.playerHitPoints);
 		Assert.True(Shows("Score: 123"));
@@ -62,6 +79,7 @@ public class BossFightTests : Play {
 	[Fact]
 	public void F8ReloadsStraightIntoTheBoss() {
 		ToFight("easyCampaign");
+		AttacksPlayTheirClip(Find<Animation>("boss"), "duck_attack");
 		Press(KeyCode.F8);
 		Host.Step(Dt);
 		Assert.Equal("easyCampaign", Application.loadedLevelName);

@@ -59,6 +59,7 @@ public class CampaignTests : Play {
 		Campaign(KeyCode.UpArrow, KeyCode.Return);
 		Assert.Equal("hardCampaign", Application.loadedLevelName);
 		RunUntil(() => Shows("Mode: 3"), 20);
+		Assert.DoesNotContain(GameObject.Find("GameStarter").audio.oneShots, clip => clip.name == "firstRound");
 		Run(10);
 		Assert.Equal(0, Count("sound: secondRound"));
 		Assert.Equal(0, Count("sound: bossSpawnSound"));

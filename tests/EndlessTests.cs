@@ -114,6 +114,20 @@ public class EndlessRuleTests : Play {
 	}
 
 	[Fact]
+	public void ReturnEmptiesTheFieldForNothingAndAfterTheEndDoesNothing() {
+		Put("abcde", 0);
+		Keys("ab");
+		Press(KeyCode.Return);
+		Host.Step(Dt);
+		Assert.True(Shows("COMBO: 2"));
+		Assert.True(Shows("_"));
+		Keys("a");
+		h.vMax = 0;
+		RunUntil(() => Shows("Mode: 0"), 1);
+		Press(KeyCode.Return);
+	}
+
+	[Fact]
 	public void TextThatLeavesTheTargetSwitchesToAWordItStarts() {
 		Put("abcde", 0);
 		Put("abxyz", 1);

@@ -90,8 +90,8 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: Start before each behaviour's first Update, Update, coroutines, OnGUI, then a level that was asked
-		/// for loads.
+		/// One frame: Start before each behaviour's first Update, Update, coroutines, animations, OnGUI, then a level
+		/// that was asked for loads.
 		/// </summary>
 		public static void Step(float deltaTime) {
 			frame++;
@@ -107,6 +107,8 @@ namespace UnityEngine {
 			foreach (MonoBehaviour mb in Live())
 				if (started.Contains(mb) && Alive(mb)) Send(mb, "Update", null);
 			RunRoutines();
+			foreach (Animation a in objects.Where(o => o.active).SelectMany(o => o.components).OfType<Animation>().ToArray())
+				if (a.enabled) a.Advance(deltaTime);
 			Drawn.Clear();
 			foreach (MonoBehaviour mb in Live())
 				if (started.Contains(mb) && Alive(mb)) Send(mb, "OnGUI", null);

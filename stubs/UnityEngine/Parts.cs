@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's assets and parts: blank named placeholders for art and sound, sounds that start
-// are printed, animations keep their states by clip name and the clip that plays.
+// are printed, animations keep their states by clip name and play them in time (a blank clip lasts a second).
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -19,6 +19,7 @@ namespace UnityEngine {
 	}
 
 	public class AnimationClip : Object {
+		public float length = 1;
 	}
 
 	public class Material {
@@ -56,6 +57,8 @@ namespace UnityEngine {
 		public bool loop;
 		public bool ignoreListenerVolume;
 		public bool isPlaying;
+		/// <summary>What PlayOneShot started and Stop has not stopped.</summary>
+		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
 		public void Play() {
 			isPlaying = true;
@@ -64,49 +67,76 @@ namespace UnityEngine {
 
 		public void Stop() {
 			isPlaying = false;
+			oneShots.Clear();
 		}
 
 		public void PlayOneShot(AudioClip oneShot) {
+			oneShots.Add(oneShot);
 			Host.Output("sound: " + (oneShot == null ? "(no clip)" : oneShot.name));
 		}
 	}
 
-	public enum WrapMode { Loop, ClampForever }
+	public enum WrapMode { Once, Loop, ClampForever }
 
 	public class AnimationState {
 		public float speed = 1;
 		public int layer;
 		public WrapMode wrapMode;
+		public float time;
+		public float length;
+		public bool enabled;
 	}
 
+	/// <summary>
+	/// Each state plays on its layer: playing one stops the others of that layer, a Once state stops and rewinds at
+	/// its end, a ClampForever state stays on its last frame, and neither rewinds when played again.
+	/// </summary>
 	public class Animation : Behaviour {
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		string playing;
 
 		public AnimationState this[string name] {
 			get { return states.TryGetValue(name, out AnimationState state) ? state : null; }
 		}
 
 		public void AddClip(AnimationClip clip, string newName) {
-			states[newName] = new AnimationState();
+			states[newName] = new AnimationState { length = clip.length };
 		}
 
 		public bool Play(string name) {
 			CrossFade(name, 0);
-			return playing == name;
+			return IsPlaying(name);
 		}
 
 		public void CrossFade(string name, float fadeLength = 0.3f) {
-			if (states.ContainsKey(name)) playing = name;
-			else Host.Output("Error: animation state " + name + " could not be played");
+			if (!states.TryGetValue(name, out AnimationState state)) {
+				Host.Output("Error: animation state " + name + " could not be played");
+				return;
+			}
+			foreach (AnimationState other in states.Values)
+				if (other != state && other.layer == state.layer) other.enabled = false;
+			state.enabled = true;
 		}
 
 		public void Stop() {
-			playing = null;
+			foreach (AnimationState state in states.Values) {
+				state.enabled = false;
+				state.time = 0;
+			}
 		}
 
 		public bool IsPlaying(string name) {
-			return playing == name;
+			return states.TryGetValue(name, out AnimationState state) && state.enabled;
+		}
+
+		internal void Advance(float deltaTime) {
+			foreach (AnimationState state in states.Values) {
+				if (!state.enabled) continue;
+				state.time += deltaTime * state.speed;
+				if (state.wrapMode == WrapMode.Once && state.time >= state.length) {
+					state.enabled = false;
+					state.time = 0;
+				}
+			}
 		}
 	}
 }
