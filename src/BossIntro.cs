@@ -71,8 +71,6 @@ public class BossIntro : MonoBehaviour {
 	{
 		
 		
-		bool joo = true;
-		
 		if(fadeOutBossMusic)
 		{
 			// Volume drops by 0.2 each frame, not each second, so the fade takes about five
@@ -117,15 +115,14 @@ public class BossIntro : MonoBehaviour {
 			
 			else if(!showBossScroll && !bossMovingBack && bossSetUpTimer > 1f)
 			{
-				bool kakka = showBossInc;
-				if(!kakka)
+				if(!showBossInc)
 				{
 					incidental.PlayOneShot(bossSiren);
 					showBossInc = true;
 					bossSetUpTimer = 0;
 				}
 				
-				else if (kakka == joo)
+				else
 				{
 					showBossInc = false;
 					bossSetUpTimer = 0;
