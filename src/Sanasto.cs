@@ -1363,14 +1363,10 @@ public class Sanasto{
 	/// words, or of a file instance whose file had no lines.
 	/// </summary>
 	public string getAttackWord(){
-		int word;
-		string ret = string.Empty;
-		
 		// Worked number: with the 29 duck attack words, Next() = 1234567 gives 1234567 % 29 = 8,
 		// the ninth entry "qake".
-		word = rand.Next() % boss_attacks.Count;
-		ret = boss_attacks [word];
-		return ret;
+		int word = rand.Next() % boss_attacks.Count;
+		return boss_attacks [word];
 	}
 	/// <summary>
 	/// Picks a weak-spot word at random without removing it, so the same word can come up again.
@@ -1378,14 +1374,10 @@ public class Sanasto{
 	/// 0 to 2, throws DivideByZeroException on the zero count.
 	/// </summary>
 	public string getBossVuln(){
-		int word;
-		string ret = string.Empty;
-		
 		// After bossIdentify(2) all three entries are the same word, so the result never varies.
 		// After bossIdentify(0) there are 6 candidates and after bossIdentify(1) there are 21.
-		word = rand.Next() % boss_vulns.Count;
-		ret = boss_vulns [word];
-		return ret;
+		int word = rand.Next() % boss_vulns.Count;
+		return boss_vulns [word];
 	}
 	/// <summary>
 	/// Appends one boss's attack words to boss_attacks and its weak-spot words to boss_vulns.
