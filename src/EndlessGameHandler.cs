@@ -321,7 +321,7 @@ public class EndlessGameHandler : MonoBehaviour {
 		
 		//Koska maailman asennon muuttaminen screen asennoksi on ruman työläs, se suoritetaan tällä rivillä, tai oikeammin seuraavalla
 		Vector3 asento = aktiiviset[sana].transform.position;
-		Vector2 laskennallinenAsento = (Vector2)(GameObject.Find("Main Camera").GetComponent("Camera") as Camera).WorldToScreenPoint(asento);
+		Vector2 laskennallinenAsento = (GameObject.Find("Main Camera").GetComponent("Camera") as Camera).WorldToScreenPoint(asento);
 		
 		GameObject scoreri = (GameObject)Instantiate(floatPrefab);
 		scoreri.GetComponent<ScoreHover>().DisplayScore(new Vector2(laskennallinenAsento.x-50, laskennallinenAsento.y), ""+pistelasku, 2);
@@ -335,7 +335,6 @@ public class EndlessGameHandler : MonoBehaviour {
 	void Tarkista(string sana){
 		//sana - päivitetty kirjoitettava entryfield twekille
 		//kohdesana - aktiiviselt listalta valittu sana
-		string kirjVertailu = string.Empty;
 		
 		//Jos kohdesanaa ei ole valittu, joutuu pelin etsimään sellaisen
 		if(kohdesana.Length == 0){
