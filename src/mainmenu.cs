@@ -39,9 +39,9 @@ public class mainmenu : MonoBehaviour {
 	private bool selectDif = false;
 	private Vector2 scrollerWidth;
 	/// <summary>
-	/// Scroller x position; starts just off the right edge and moves left in Update.
+	/// Starts just off the right edge and moves left in Update.
 	/// </summary>
-	private float bopper = Screen.width+5;
+	private float scrollerX = Screen.width+5;
 	private float resetPosition = 0.0f;
 	private SoundHandler aanelo;
 	private WWW soraWebGet;
@@ -60,13 +60,13 @@ public class mainmenu : MonoBehaviour {
 			// The text counts as off screen once its right end passes x = -10; e.g. a 300 px
 			// message resets below -310.
 			resetPosition = (scrollerWidth.x+10f)*-1f; 
-			bopper = Screen.width+5;
+			scrollerX = Screen.width+5;
 		}
 		else if(soraWebGet.error == string.Empty || soraWebGet.error == null) {
 			motd = soraWebGet.text;
 			scrollerWidth = scrollerStyle.CalcSize(new GUIContent(motd));
 			resetPosition = (scrollerWidth.x+10f)*-1f; 
-			bopper = Screen.width+5;
+			scrollerX = Screen.width+5;
 		}
 	}
 	
@@ -115,10 +115,10 @@ public class mainmenu : MonoBehaviour {
 		}
 		
 		GUI.Label(new Rect(-5, Screen.height - bottomBar.height - 25, Screen.width+20, 25),"", textStyle);
-		GUI.Label(new Rect(bopper, Screen.height  - bottomBar.height - 25, scrollerWidth.x, 25),motd, scrollerStyle);
+		GUI.Label(new Rect(scrollerX, Screen.height  - bottomBar.height - 25, scrollerWidth.x, 25),motd, scrollerStyle);
 		// Wraps the scroller back to the right edge once it has fully left the screen.
-		if(bopper < resetPosition)
-			bopper = Screen.width+5;
+		if(scrollerX < resetPosition)
+			scrollerX = Screen.width+5;
 	}
 	
 	/// <summary>
@@ -150,7 +150,7 @@ public class mainmenu : MonoBehaviour {
 
 	void Update () {
 		// Scrolls at 45 px per second independent of frame rate.
-		bopper -= 45f*Time.deltaTime;
+		scrollerX -= 45f*Time.deltaTime;
 		
 		if(Input.GetKeyDown(KeyCode.Escape)) {
 			// Escape quits only from the main page; during name entry it is handled below as
